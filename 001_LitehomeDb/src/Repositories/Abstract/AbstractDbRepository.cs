@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 
-using Litehome.Common.Models.Abstract;
 using Litehome.Interfaces.Repositories;
 
 namespace Litehome.Db.Repositories.Abstract;

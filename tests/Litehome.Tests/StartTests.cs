@@ -1,0 +1,46 @@
+using System.Net;
+using Litehome.Db.Models.Home;
+using Litehome.Db.Models.Member;
+using Litehome.Interfaces.Repositories;
+using Litehome.Interfaces.Services;
+
+namespace Litehome.Tests;
+
+public class StartTests
+{
+    [Fact]
+    public async Task Start_MigratesTheDatabaseAndServesTheDashboardAndNotFound()
+    {
+        using var app = new LitehomeApp();
+        var client = app.CreateClient();
+
+        Assert.Contains("Dashboard for Home", await client.GetStringAsync("/"));
+        Assert.Contains("Dashboard for Home", await client.GetStringAsync("/Home"));
+        Assert.Single(await app.Get<IDbRepository<HomeInfo>>().GetAllAsync());
+
+        var missing = await client.GetAsync("/no-such-page");
+        Assert.Equal(HttpStatusCode.NotFound, missing.StatusCode);
+        Assert.Contains("nothing at this address", await missing.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task MemberOverviews_LinkEveryStoredMember()
+    {
+        using var app = new LitehomeApp();
+        var home = await app.Get<IDbService<HomeInfo>>().GetOrCreateAsync();
+        var members = app.Get<IDbRepository<HomeMember>>();
+        var alice = new HomeMember { HomeInfoId = home.Id, Name = "Alice" };
+        var bob = new HomeMember { HomeInfoId = home.Id, Name = "Bob" };
+        await members.Add(alice);
+        await members.Add(bob);
+        var client = app.CreateClient();
+
+        foreach (var kind in new[] { "Expenses", "Incomes" })
+        {
+            var page = await client.GetStringAsync($"/Members/{kind}");
+            Assert.Contains($"href=\"/Members/{kind}/{alice.Id}\"", page);
+            Assert.Contains($"href=\"/Members/{kind}/{bob.Id}\"", page);
+            Assert.Contains($"Edit {kind} for Bob", page);
+        }
+    }
+}
