@@ -16,7 +16,7 @@ public static class AppUpdater
 
     private static async Task UpdateAppAsync()
     {
-        var mgr = new UpdateManager("https://updates.example/litehome");
+        var mgr = new UpdateManager(Environment.GetEnvironmentVariable("LITEHOME_UPDATE_URL") ?? "https://updates.example/litehome");
 
         var newVersion = await mgr.CheckForUpdatesAsync();
         if (newVersion is null) return;
