@@ -15,8 +15,8 @@ public class DashboardTests
     {
         using var app = new LitehomeApp();
         var home = await app.Get<IDbService<HomeInfo>>().GetOrCreateAsync();
-        var alice = await AddMember(app, home, "Alice");
-        var bob = await AddMember(app, home, "Bob");
+        var alice = await LitehomeApp.AddMember(app.Services, "Alice");
+        var bob = await LitehomeApp.AddMember(app.Services, "Bob");
         var incomes = app.Get<IDbRepository<MemberIncome>>();
         await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Job", Amount = 500, PaymentCycle = PaymentCycle.Weekly });
         await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Bonus", Amount = 12000, PaymentCycle = PaymentCycle.Annually });
@@ -43,7 +43,7 @@ public class DashboardTests
     {
         using var app = new LitehomeApp();
         var home = await app.Get<IDbService<HomeInfo>>().GetOrCreateAsync();
-        await AddMember(app, home, "Alice");
+        await LitehomeApp.AddMember(app.Services, "Alice");
         await app.Get<IDbRepository<HomeExpense>>().Add(new HomeExpense { HomeId = home.Id, Name = "Rent", Amount = 1000 });
 
         var page = await DashboardTexts(app);
@@ -59,13 +59,6 @@ public class DashboardTests
     [InlineData(PaymentCycle.Annually, 1200)]
     public void MonthlyAmount_ConvertsEachCycleToAMonth(PaymentCycle cycle, int amount)
         => Assert.Equal(100m, new HomeExpense { HomeId = "", Amount = amount, PaymentCycle = cycle }.MonthlyAmount);
-
-    private static async Task<HomeMember> AddMember(LitehomeApp app, HomeInfo home, string name)
-    {
-        var member = new HomeMember { HomeInfoId = home.Id, Name = name };
-        await app.Get<IDbRepository<HomeMember>>().Add(member);
-        return member;
-    }
 
     /// <summary>
     /// The text of the rendered dashboard, one "|"-ended entry per piece of text.

@@ -53,7 +53,7 @@ public class EditTests
     public async Task MemberExpenses_AddWeeklySaving_EditCancelAndDelete()
     {
         await using var ctx = new LitehomeContext();
-        var alice = await AddMember(ctx);
+        var alice = await LitehomeApp.AddMember(ctx.Services, "Alice");
         var expenses = ctx.Get<IDbRepository<MemberExpense>>();
         var page = ctx.Render<MemberExpenses>(p => p.Add(x => x.Id, alice.Id));
 
@@ -82,7 +82,7 @@ public class EditTests
     public async Task MemberIncomes_Add()
     {
         await using var ctx = new LitehomeContext();
-        var alice = await AddMember(ctx);
+        var alice = await LitehomeApp.AddMember(ctx.Services, "Alice");
         var page = ctx.Render<MemberIncomes>(p => p.Add(x => x.Id, alice.Id));
 
         Click(page, "Add");
@@ -121,14 +121,6 @@ public class EditTests
         expenses.WaitForAssertion(() => Assert.Contains("no such member", expenses.Markup));
         incomes.WaitForAssertion(() => Assert.Contains("no such member", incomes.Markup));
         Assert.Empty(incomes.FindAll("button"));
-    }
-
-    private static async Task<HomeMember> AddMember(LitehomeContext ctx)
-    {
-        var home = await ctx.Get<IDbService<HomeInfo>>().GetOrCreateAsync();
-        var member = new HomeMember { HomeInfoId = home.Id, Name = "Alice" };
-        await ctx.Get<IDbRepository<HomeMember>>().Add(member);
-        return member;
     }
 
     /// <summary>

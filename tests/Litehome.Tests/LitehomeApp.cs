@@ -1,4 +1,8 @@
 using Litehome.Db;
+using Litehome.Db.Models.Home;
+using Litehome.Db.Models.Member;
+using Litehome.Interfaces.Repositories;
+using Litehome.Interfaces.Services;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.TestHost;
@@ -29,6 +33,17 @@ public class LitehomeApp : WebApplicationFactory<Program>
     {
         services.RemoveAll<IDbContextOptionsConfiguration<LitehomeDbContext>>();
         services.AddDbContextFactory<LitehomeDbContext>(opt => opt.UseSqlite($"Data Source={dbPath}"), ServiceLifetime.Singleton);
+    }
+
+    /// <summary>
+    /// Stores a member of the home, through the program's own service and repository.
+    /// </summary>
+    public static async Task<HomeMember> AddMember(IServiceProvider services, string name)
+    {
+        var home = await services.GetRequiredService<IDbService<HomeInfo>>().GetOrCreateAsync();
+        var member = new HomeMember { HomeInfoId = home.Id, Name = name };
+        await services.GetRequiredService<IDbRepository<HomeMember>>().Add(member);
+        return member;
     }
 
     protected override void Dispose(bool disposing)

@@ -1,8 +1,6 @@
 using System.Net;
 using Litehome.Db.Models.Home;
-using Litehome.Db.Models.Member;
 using Litehome.Interfaces.Repositories;
-using Litehome.Interfaces.Services;
 
 namespace Litehome.Tests;
 
@@ -27,12 +25,8 @@ public class StartTests
     public async Task MemberOverviews_LinkEveryStoredMember()
     {
         using var app = new LitehomeApp();
-        var home = await app.Get<IDbService<HomeInfo>>().GetOrCreateAsync();
-        var members = app.Get<IDbRepository<HomeMember>>();
-        var alice = new HomeMember { HomeInfoId = home.Id, Name = "Alice" };
-        var bob = new HomeMember { HomeInfoId = home.Id, Name = "Bob" };
-        await members.Add(alice);
-        await members.Add(bob);
+        var alice = await LitehomeApp.AddMember(app.Services, "Alice");
+        var bob = await LitehomeApp.AddMember(app.Services, "Bob");
         var client = app.CreateClient();
 
         foreach (var kind in new[] { "Expenses", "Incomes" })
