@@ -18,11 +18,11 @@ public class DashboardTests
         var alice = await LitehomeApp.AddMember(app.Services, "Alice");
         var bob = await LitehomeApp.AddMember(app.Services, "Bob");
         var incomes = app.Get<IDbRepository<MemberIncome>>();
-        await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Job", Amount = 500, PaymentCycle = PaymentCycle.Weekly });
-        await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Bonus", Amount = 12000, PaymentCycle = PaymentCycle.Annually });
+        await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Job", Amount = 600, PaymentCycle = PaymentCycle.Weekly });
+        await incomes.Add(new MemberIncome { HomeMemberId = alice.Id, Name = "Bonus", Amount = 4800, PaymentCycle = PaymentCycle.Annually });
         await incomes.Add(new MemberIncome { HomeMemberId = bob.Id, Name = "Job", Amount = 6000, PaymentCycle = PaymentCycle.Quarterly });
         var expenses = app.Get<IDbRepository<MemberExpense>>();
-        await expenses.Add(new MemberExpense { HomeMemberId = alice.Id, Name = "Gym", Amount = 50, PaymentCycle = PaymentCycle.Weekly });
+        await expenses.Add(new MemberExpense { HomeMemberId = alice.Id, Name = "Gym", Amount = 60, PaymentCycle = PaymentCycle.Weekly });
         await expenses.Add(new MemberExpense { HomeMemberId = alice.Id, Name = "Fund", Amount = 300, PaymentCycle = PaymentCycle.Quarterly, IsSaving = true });
         var shared = app.Get<IDbRepository<HomeExpense>>();
         await shared.Add(new HomeExpense { HomeId = home.Id, Name = "Rent", Amount = 1000 });
@@ -34,8 +34,8 @@ public class DashboardTests
         Assert.Contains(Row("Member", "Alice", "Bob"), page);
         Assert.Contains(Row("Income", C(3000), C(2000)) + Row("Combined", C(5000)) + Row("Percentage", P(0.6m), P(0.4m))
             + Row("Shared Expenses", C(1200)) + Row("Weighted Monthly", C(750), C(500))
-            + Row("Personal Spending", C(200), C(0)) + Row("Personal Savings", C(100), C(0))
-            + Row("Remaining", C(1950), C(1500)) + Row("Remaining Percentage", P(0.65m), P(0.75m)), page);
+            + Row("Personal Spending", C(260), C(0)) + Row("Personal Savings", C(100), C(0))
+            + Row("Remaining", C(1890), C(1500)) + Row("Remaining Percentage", P(0.63m), P(0.75m)), page);
     }
 
     [Fact]
@@ -53,12 +53,12 @@ public class DashboardTests
     }
 
     [Theory]
-    [InlineData(PaymentCycle.Weekly, 25)]
-    [InlineData(PaymentCycle.Monthly, 100)]
-    [InlineData(PaymentCycle.Quarterly, 300)]
-    [InlineData(PaymentCycle.Annually, 1200)]
-    public void MonthlyAmount_ConvertsEachCycleToAMonth(PaymentCycle cycle, int amount)
-        => Assert.Equal(100m, new HomeExpense { HomeId = "", Amount = amount, PaymentCycle = cycle }.MonthlyAmount);
+    [InlineData(PaymentCycle.Weekly, 30, 130)]
+    [InlineData(PaymentCycle.Monthly, 100, 100)]
+    [InlineData(PaymentCycle.Quarterly, 300, 100)]
+    [InlineData(PaymentCycle.Annually, 1200, 100)]
+    public void MonthlyAmount_ConvertsEachCycleToAMonth(PaymentCycle cycle, int amount, int monthly)
+        => Assert.Equal(monthly, new HomeExpense { HomeId = "", Amount = amount, PaymentCycle = cycle }.MonthlyAmount);
 
     /// <summary>
     /// The text of the rendered dashboard, one "|"-ended entry per piece of text.

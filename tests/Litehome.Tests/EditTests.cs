@@ -58,13 +58,13 @@ public class EditTests
         var page = ctx.Render<MemberExpenses>(p => p.Add(x => x.Id, alice.Id));
 
         Click(page, "Add");
-        FillTransaction(ctx, "Gym", "25", PaymentCycle.Weekly);
-        Assert.Equal(100m.ToString("C"), ctx.Providers.FindAll(".mud-dialog input")[3].GetAttribute("value"));
+        FillTransaction(ctx, "Gym", "30", PaymentCycle.Weekly);
+        Assert.Equal(130m.ToString("C"), ctx.Providers.FindAll(".mud-dialog input")[3].GetAttribute("value"));
         Click(ctx.Providers, "Save");
         page.WaitForAssertion(() => Assert.Contains("Gym", page.Markup));
         await page.Find("input[type=checkbox]").ChangeAsync(new ChangeEventArgs { Value = true });
         var stored = Assert.Single(await expenses.GetAllAsync());
-        Assert.Equal((alice.Id, PaymentCycle.Weekly, 100m, true), (stored.HomeMemberId, stored.PaymentCycle, stored.MonthlyAmount, stored.IsSaving));
+        Assert.Equal((alice.Id, PaymentCycle.Weekly, 130m, true), (stored.HomeMemberId, stored.PaymentCycle, stored.MonthlyAmount, stored.IsSaving));
 
         Click(page, "Edit");
         ctx.Providers.WaitForElement(".mud-dialog input").Change("Pool");

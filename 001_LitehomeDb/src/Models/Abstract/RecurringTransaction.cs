@@ -15,13 +15,13 @@ public abstract class RecurringTransaction : AbstractDbItem
 
     /// <summary>
     /// Derived per call and not stored; for example 1200 annually gives 100, 300 quarterly gives
-    /// 100, 25 weekly gives 100.
+    /// 100, 30 weekly gives 130 (52 weeks over 12 months).
     /// </summary>
     [NotMapped] public decimal MonthlyAmount => PaymentCycle switch
     {
         PaymentCycle.Quarterly => Amount / 3,
         PaymentCycle.Annually => Amount / 12,
-        PaymentCycle.Weekly => Amount * 4,
+        PaymentCycle.Weekly => Amount * 52 / 12,
         _ => Amount
     };
 }
