@@ -11,7 +11,8 @@ namespace Litehome.Ui.Modules.Home;
 
 
 /// <summary>
-/// Represents a component for the home component.
+/// The dashboard: each member's income, share of the shared expenses, spending, savings and what
+/// remains.
 /// </summary>
 public partial class Home : ComponentBase
 {
